@@ -21,6 +21,13 @@ public static class Play
 		Scenes.Start(scene);
 	}
 
+	// A level built in the test, as a scene would hold it.
+	public static void Start(System.Action level)
+	{
+		Host.RegisterScene("Level", level);
+		Start("Level");
+	}
+
 	public static void Type(params string[] lines)
 	{
 		foreach (string line in lines)
