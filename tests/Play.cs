@@ -10,14 +10,15 @@ using Xunit;
 /// </summary>
 public static class Play
 {
-	public static string s_DataPath;
+	// The tests' own save folder; each test but one that keeps it starts with no save.
+	private static readonly string s_DataPath = Path.Combine(Path.GetTempPath(), "game-tests");
 
 	public static void Start(string scene, bool keepSave = false)
 	{
 		Host.Reset();
-		if (!keepSave)
-			s_DataPath = Directory.CreateTempSubdirectory().FullName;
 		Application.persistentDataPath = s_DataPath;
+		if (!keepSave)
+			File.Delete(Path.Combine(Application.persistentDataPath, "playerInfo.dat"));
 		Scenes.Start(scene);
 	}
 

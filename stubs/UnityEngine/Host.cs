@@ -129,13 +129,8 @@ namespace UnityEngine
 		{
 			if (!Object.Alive(obj))
 				return;
-			GameObject root = obj as GameObject;
-			if (root == null)
-			{
-				((Component)obj).gameObject.m_Components.Remove((Component)obj);
-				obj.m_Destroyed = true;
-				return;
-			}
+			// The scripts destroy only GameObjects.
+			GameObject root = (GameObject)obj;
 			Disable(root);
 			foreach (GameObject g in Tree(root).ToList())
 			{
