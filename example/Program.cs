@@ -44,10 +44,12 @@ public static class Program
 	private static void Click(string name)
 	{
 		GameObject target = GameObject.Find(name);
-		if (target != null && target.GetComponent<Button>() != null)
-			target.GetComponent<Button>().onClick.Invoke();
-		else if (target != null && target.GetComponent<Toggle>() != null)
-			target.GetComponent<Toggle>().isOn = !target.GetComponent<Toggle>().isOn;
+		Button button = target != null ? target.GetComponent<Button>() : null;
+		Toggle toggle = target != null ? target.GetComponent<Toggle>() : null;
+		if (button != null)
+			button.onClick.Invoke();
+		else if (toggle != null)
+			toggle.isOn = !toggle.isOn;
 		else
 			Console.WriteLine("nothing to click named " + name);
 	}

@@ -97,7 +97,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = Add(new T());
-			if (!World.s_Loading && World.s_Objects.Contains(this))
+			if (!World.s_Loading)
 				World.Awaken(this);
 			return c;
 		}
