@@ -83,8 +83,8 @@ public class AudioManager : MonoBehaviour
 		{
 			if ( _instance == null )
 			{
-				_instance = FindObjectOfType<AudioManager>();
-				DontDestroyOnLoad( _instance.gameObject );
+				// Awake sets _instance and loads the clips, also when it has not run yet.
+				FindObjectOfType<AudioManager>().Awake();
 			}
 			return _instance;
 		}

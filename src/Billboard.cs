@@ -43,6 +43,8 @@ public class Billboard : MonoBehaviour {
     /// </summary>
     public void EmotiActivation(EmotiKind emot, float time)
     {
+        // An earlier icon's timer must not hide this one.
+        StopAllCoroutines();
         StopAll();
         switch (emot)
         {

@@ -14,16 +14,17 @@ public class EventWomanToPointB : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs when this event object is destroyed. The null check skips the camera move and the
-    /// woman's release when the camera point is already gone.
+    /// Runs when this event object is destroyed. The null checks skip the camera move and the
+    /// woman's release when their points, or the woman, are already gone (as when the scene unloads).
     /// </summary>
     void OnDestroy(){
-        if (cameraOriginTransitionPoint != null)
+        if (cameraOriginTransitionPoint != null && cameraOpeningTransitionPoint != null)
         {
             //volvemos la camara a su lugar
             cameraOriginTransitionPoint.GetComponent<NavMeshAgent>().destination = cameraOpeningTransitionPoint.position;
             //liberamos a la mujer
-            woman.GetComponent<IAAbstract>().NewDestination(pointB.position);
+            if (woman != null && pointB != null)
+                woman.GetComponent<IAAbstract>().NewDestination(pointB.position);
         }
     }
 }

@@ -47,7 +47,7 @@ public class FollowAttack : MonoBehaviour {
                 {
                     // Done
                     Vector3 euler = transform.eulerAngles;
-                    euler = Vector3.Lerp(euler, rotateTo, (Time.deltaTime * 5));
+                    euler = Quaternion.Lerp(Quaternion.Euler(euler), Quaternion.Euler(rotateTo), (Time.deltaTime * 5)).eulerAngles;
                     transform.eulerAngles = euler;
                 }
             }

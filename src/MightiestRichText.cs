@@ -46,6 +46,9 @@ public class MightiestRichText : MonoBehaviour{
         if (m_CharacterPrefab == null)
             m_CharacterPrefab = Resources.Load<GameObject>("Prefabs/UI/Character");
 
+		// Each run starts with every value unset and no accumulated delay.
+		m_Delay = m_FadeInTime = m_ShakedecreaseFactor = m_ShakeFrequency = m_ShakeIntensity = -1;
+		mAcumulatedDelay = 0;
 		
 		// Children are collected first and destroyed afterwards, so the transform is not changed
 		// while it is being iterated.
@@ -74,8 +77,8 @@ public class MightiestRichText : MonoBehaviour{
                     auxTag += m_Text[i];
 
 
-                // A tag starting with '/' matches no case below and changes nothing, so values
-                // persist until another tag replaces them.
+                // A closing tag such as </ShakeIntensity> sets its value back to -1 (unset), so
+                // the characters after it keep the prefab's own value.
                 if (auxTag[0] != '/')
                 {
                     string[] subStrings = auxTag.Split('=');
@@ -84,11 +87,13 @@ public class MightiestRichText : MonoBehaviour{
                     // A tag without '=' has no second part, so subStrings[1] throws.
                     tagValue = float.Parse(subStrings[1], CultureInfo.InvariantCulture);
                 }
+                else
+                    auxTag = auxTag.Substring(1);
                 switch (auxTag)
                 {
                     case "Delay":
                         m_Delay = tagValue;
-						// A <Delay=-1> tag also restarts the accumulated delay at 0.
+						// A <Delay=-1> or </Delay> tag also restarts the accumulated delay at 0.
 						if(m_Delay==-1)
 						{
 							mAcumulatedDelay=0;

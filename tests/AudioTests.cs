@@ -57,4 +57,21 @@ public class AudioTests
 		AudioManager.instance.PlayMusic(eMusic.Menu);
 		Assert.True(AudioManager.instance.isPlayingMusic(eMusic.Menu));
 	}
+
+	[Fact]
+	public void AManagerReadBeforeItsAwakeStillPlays()
+	{
+		// A menu scene that holds its own managers: the canvas wakes before the AudioManager.
+		// Play.Start only points the save at the tests' folder.
+		Play.Start("LoadingScene");
+		Host.Reset();
+		Host.RegisterScene("Menu", () =>
+		{
+			new GameObject("Data").AddComponent<GameData>();
+			new GameObject("Canvas").AddComponent<MainmenuCanvasScript>();
+			new GameObject("Audio").AddComponent<AudioManager>();
+		});
+		Host.LoadFirstScene("Menu");
+		Assert.True(AudioManager.instance.isPlayingMusic(eMusic.Menu));
+	}
 }

@@ -194,5 +194,7 @@ namespace UnityEngine
 			World.s_Coroutines.Add(c);
 			return c;
 		}
+
+		public void StopAllCoroutines() { World.s_Coroutines.ForEach(c => c.m_Done |= c.m_Owner == this); }
 	}
 }

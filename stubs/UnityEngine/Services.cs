@@ -165,7 +165,7 @@ namespace UnityEngine
 
 	public class Coroutine : YieldInstruction
 	{
-		private readonly MonoBehaviour m_Owner;
+		internal readonly MonoBehaviour m_Owner;
 		private readonly IEnumerator m_Routine;
 		private object m_Wait;
 		private int m_Frame = -1;
