@@ -33,7 +33,7 @@ public class EventWomanToPointA : MonoBehaviour {
 		// The used flag limits this to one firing; the Jailer shows a heart icon for 3 seconds.
 		if (!used && other.transform.parent!=null && other.transform.parent.name=="WomanDungeon") {
             GameObject.Find("Jailer").GetComponentInChildren<Billboard>().EmotiActivation(EmotiKind.heart, 3.0f);
-            IAAbstract womanIA = other.transform.parent.GetComponent<IAAbstract>() as IAAbstract;
+            IAAbstract womanIA = other.transform.parent.GetComponent<IAAbstract>();
             womanIA.Event();
             used = true;
         }

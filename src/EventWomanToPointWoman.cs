@@ -9,7 +9,7 @@ public class EventWomanToPointWoman : MonoBehaviour {
 			// on colliding with "WomanDungeon".
 			other.transform.parent.position = point.position;
             other.transform.parent.eulerAngles = Vector3.zero;
-			((IAAbstract)other.transform.parent.GetComponent<IAAbstract>()).NewDestination(point.position);
+			other.transform.parent.GetComponent<IAAbstract>().NewDestination(point.position);
 			used = true;
 			GameObject.Find("Jailer").GetComponent<Fear>().fearName= "WomanDungeon";
 		}	

@@ -41,14 +41,12 @@ public class FollowAttack : MonoBehaviour {
         {
             if (agent.remainingDistance <= agent.stoppingDistance)
             {
-                // Once it has arrived and stopped, the angles ease toward rotateTo by deltaTime*5
+                // Once it has arrived and stopped, the rotation eases toward rotateTo by deltaTime*5
                 // per frame, e.g. about 0.08 at 60 fps.
                 if (!agent.hasPath || agent.velocity.sqrMagnitude == 0f)
                 {
                     // Done
-                    Vector3 euler = transform.eulerAngles;
-                    euler = Quaternion.Lerp(Quaternion.Euler(euler), Quaternion.Euler(rotateTo), (Time.deltaTime * 5)).eulerAngles;
-                    transform.eulerAngles = euler;
+                    transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(rotateTo), Time.deltaTime * 5);
                 }
             }
         }

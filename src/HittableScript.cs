@@ -27,8 +27,7 @@ public class HittableScript : MonoBehaviour {
                 GetComponentInChildren<ParticleSystem>().Play();
                 // The particle child is unparented before Destroy, so it survives the object and
                 // keeps playing.
-                Transform auxParticle = transform.Find("ParticleGen");
-                auxParticle.parent = null;
+                transform.Find("ParticleGen").parent = null;
                 Destroy(this.gameObject);
             }
         }

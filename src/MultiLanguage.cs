@@ -48,9 +48,8 @@ public class MultiLanguage : MonoBehaviour
 		_SELECTED_LANGUAGE = newLanguage;
 		// The file name is the language code; a missing resource throws a null reference on the
 		// next line.
-		TextAsset extTestJson = Resources.Load( _PATH+_SELECTED_LANGUAGE ) as TextAsset;
-		string json = extTestJson.text;		
-		N = JSON.Parse(json);		
+		TextAsset languageFile = Resources.Load( _PATH+_SELECTED_LANGUAGE ) as TextAsset;
+		N = JSON.Parse(languageFile.text);		
 	}
 
     public string getLanguage()
@@ -70,23 +69,23 @@ public class MultiLanguage : MonoBehaviour
 		switch ( keys.Length )
 		{
 			case 1:
-				literal = (string)N [keys[0]] ;
+				literal = N [keys[0]] ;
 				break;								
 			
 				case 2:
-				literal = (string)N [keys[0]][ keys[1] ];
+				literal = N [keys[0]][ keys[1] ];
 				break;									
 		
 				case 3:		
-				literal = (string)N [keys[0]][ keys[1] ][ keys[2] ];				
+				literal = N [keys[0]][ keys[1] ][ keys[2] ];				
 				break;
 				
 				case 4:
-				literal = (string)N [keys[0]][ keys[1] ][ keys[2] ][ keys[3] ];				
+				literal = N [keys[0]][ keys[1] ][ keys[2] ][ keys[3] ];				
 				break;
 				
 				case 5:
-				literal = (string)N [keys[0]][ keys[1] ][ keys[2] ][ keys[3] ][ keys[4] ];				
+				literal = N [keys[0]][ keys[1] ][ keys[2] ][ keys[3] ][ keys[4] ];				
 				break;
 			
 				default:

@@ -55,7 +55,7 @@ public class PlayerShapeshifting : MightyBehaviour {
         Debug.DrawRay(transform.position + new Vector3(0, 0.01f, 0), distance, Color.red);
         distance = transform.forward * 1.5f;
         // Casts 1.5 units forward from 0.01 above the pivot, skipping the layers in ignore.
-        bool aux = Physics.Raycast(transform.position + new Vector3(0, 0.01f, 0), transform.TransformDirection(Vector3.forward),out hit,Mathf.Abs(Vector3.Distance(transform.position,transform.position + distance)), ~ignore);
+        Physics.Raycast(transform.position + new Vector3(0, 0.01f, 0), transform.TransformDirection(Vector3.forward),out hit,Mathf.Abs(Vector3.Distance(transform.position,transform.position + distance)), ~ignore);
 
         if (hit.transform != null && (Mathf.Abs(Vector3.Distance(transform.position, (transform.position + distance))) > Mathf.Abs(hit.distance)))
         {
