@@ -89,11 +89,11 @@ public class PlayerShapeshifting : MightyBehaviour {
         actualShape.GetComponent<Animator>().enabled = false;
         Transform parentShape = actualShape.parent;
         Transform newShape = (GameObject.Instantiate(enemyShape.gameObject, transform.position, transform.rotation) as GameObject).transform;
-        newShape.localScale = new Vector3(0,0,0);
+        newShape.localScale = Vector3.zero;
         
         newShape.name = "Model";
         newShape.parent = parentShape;
-        newShape.localPosition = new Vector3(0, 0, 0);
+        newShape.localPosition = Vector3.zero;
 
         Animator auxAnimator = newShape.GetComponent<Animator>();
         // The Animator is disabled while its avatar is swapped and then re-enabled, so it starts
@@ -116,7 +116,7 @@ public class PlayerShapeshifting : MightyBehaviour {
         }
 
         // The last step can pass 1, so the final scale is set exactly.
-        newShape.localScale = new Vector3(1, 1, 1);
+        newShape.localScale = Vector3.one;
 
         Destroy(actualShape.gameObject);
         // Destroy takes effect at the end of the frame, so the code waits a frame before searching
