@@ -82,7 +82,7 @@ public class PlayerShapeshifting : MightyBehaviour {
     {
         Debug.Log("Nombre del transform obtenido: " + enemyShape);
         Avatar auxAvatar = Instantiate(enemyShape.GetComponent<Animator>().avatar);
-        float m_TimeToShapeshift = 0;
+        float elapsed = 0;
         GetComponent<ParticleSystem>().Play();
         AudioManager.instance.PlaySfx(eSfx.transformation);
         Transform actualShape = transform.FindChild("Model");
@@ -105,14 +105,14 @@ public class PlayerShapeshifting : MightyBehaviour {
         // player now matches as that character.
         transform.name = enemyShape.parent.name;
 
-        // This local m_TimeToShapeshift hides the cooldown field. For example, at 0.25 s the new
-        // model is at scale 0.25 and the old one at 0.75.
-        while (m_TimeToShapeshift < 1)
+        // The scales follow the time elapsed. For example, at 0.25 s the new model is at scale 0.25
+        // and the old one at 0.75.
+        while (elapsed < 1)
         {
             yield return null;
-            m_TimeToShapeshift += Time.deltaTime;
-            newShape.localScale = new Vector3(m_TimeToShapeshift, m_TimeToShapeshift, m_TimeToShapeshift);
-            actualShape.localScale = new Vector3(1 - m_TimeToShapeshift,1- m_TimeToShapeshift, 1 - m_TimeToShapeshift);
+            elapsed += Time.deltaTime;
+            newShape.localScale = new Vector3(elapsed, elapsed, elapsed);
+            actualShape.localScale = new Vector3(1 - elapsed,1- elapsed, 1 - elapsed);
         }
 
         // The last step can pass 1, so the final scale is set exactly.

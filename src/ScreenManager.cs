@@ -49,7 +49,7 @@ public class ScreenManager : MonoBehaviour
 		yield return StartCoroutine (FadeOut ());    
 
         // The loading screen stays up for at least 3.5 real-time seconds.
-        float m_TimeToFinishLoad = Time.realtimeSinceStartup + 3.5f;
+        float timeToFinishLoad = Time.realtimeSinceStartup + 3.5f;
 		AsyncOperation async = SceneManager.LoadSceneAsync (sceneName);
             async.allowSceneActivation = false;  
 
@@ -59,7 +59,7 @@ public class ScreenManager : MonoBehaviour
 
             // With activation held back, progress stops near 0.9, so 89 means loading is done and
             // only activation remains.
-            if ( m_PercentageLoaded >= 89 && !async.allowSceneActivation && m_TimeToFinishLoad <= Time.realtimeSinceStartup)
+            if ( m_PercentageLoaded >= 89 && !async.allowSceneActivation && timeToFinishLoad <= Time.realtimeSinceStartup)
             {
                 yield return StartCoroutine(FadeIn());
                 async.allowSceneActivation = true;
@@ -94,13 +94,13 @@ public class ScreenManager : MonoBehaviour
 		
 		Color spriteColor = m_BlackPanel.color;
 		
-		float m_fadeSpeed = 1f;
+		float fadeSpeed = 1f;
 		
 		while( spriteColor.a < 1f )
 		{
 			yield return null;
 			
-			spriteColor.a += m_fadeSpeed * Time.deltaTime;
+			spriteColor.a += fadeSpeed * Time.deltaTime;
 			m_BlackPanel.color = spriteColor;
 		}    
 		
@@ -115,13 +115,13 @@ public class ScreenManager : MonoBehaviour
 	{				
 		Color spriteColor = m_BlackPanel.color;
 		
-		float m_fadeSpeed = 1f;
+		float fadeSpeed = 1f;
 		
 		while( spriteColor.a > 0f )
 		{
 			yield return null;
 			
-			spriteColor.a -= m_fadeSpeed * Time.deltaTime;
+			spriteColor.a -= fadeSpeed * Time.deltaTime;
 			m_BlackPanel.color = spriteColor;
 		}    
 		
